@@ -285,6 +285,8 @@ namespace ComSystem.Drivers.CYLALIO_LETH
             m_TitleTbl[string.Format("[node],{0}", "portno")] = lbDestPortNo.Text;
             //コンボボックス初期化
             cmbSeries.Items.RemoveAt(0);
+            //IPアドレスの入力制限
+            ipControl.KeyPress += new KeyPressEventHandler(txDestIpAddress_KeyPress);
         }
 
         /// <summary>
