@@ -40,7 +40,7 @@ public class DriverPropertyTests
         return names.Select(name => panel.ControlGet(name).Text).ToArray();
     }
 
-    private static string[] Stored(Dictionary<string, string> stored, params string[] keys)
+    private string[] Stored(params string[] keys)
     {
         return keys.Select(key => stored[key]).ToArray();
     }
@@ -50,8 +50,6 @@ public class DriverPropertyTests
     {
         panel.ControlGet(name).Controls.OfType<TextBox>().Single().Text = text;
     }
-
-    private static readonly string[] LanKeys = { "[lan],myport", "[lan],timeout", "[lan],retry", "[lan],txwait", "[lan],portauto" };
 
     [Fact]
     public void NewGUIHandsOutEachGroupsPanelWithTheDriverData()
@@ -86,7 +84,7 @@ public class DriverPropertyTests
         ((NumericUpDown)panel.ControlGet("udTxWait")).Value = 255;
         autoAlloc.Checked = false;
         Assert.Equal(0u, ((IDriverControl)panel).DoDataExchange(true));
-        Assert.Equal(new[] { "3000", "127", "0", "255", "0" }, Stored(stored, LanKeys));
+        Assert.Equal(new[] { "3000", "127", "0", "255", "0" }, Stored("[lan],myport", "[lan],timeout", "[lan],retry", "[lan],txwait", "[lan],portauto"));
     }
 
     [Fact]
@@ -98,7 +96,7 @@ public class DriverPropertyTests
         Type(panel, "udRetry", "1e");
         Type(panel, "udTxWait", "0255");
         panel.DoDataExchange(true);
-        Assert.Equal(new[] { "2000", "30", "3", "5" }, Stored(stored, LanKeys.Take(4).ToArray()));
+        Assert.Equal(new[] { "2000", "30", "3", "5" }, Stored("[lan],myport", "[lan],timeout", "[lan],retry", "[lan],txwait"));
         Assert.Equal(new[] { "2000", "30", "3", "5" }, Texts(panel, "udMyPort", "udTimeout", "udRetry", "udTxWait"));
 
         ((NumericUpDown)panel.ControlGet("udTimeout")).Value = 60;
@@ -106,7 +104,7 @@ public class DriverPropertyTests
         Type(panel, "udTimeout", "128");
         Type(panel, "udMyPort", "65536");
         panel.DoDataExchange(true);
-        Assert.Equal(new[] { "2000", "60" }, Stored(stored, "[lan],myport", "[lan],timeout"));
+        Assert.Equal(new[] { "2000", "60" }, Stored("[lan],myport", "[lan],timeout"));
     }
 
     [Fact]
@@ -128,7 +126,7 @@ public class DriverPropertyTests
         panel.ControlGet("ipControl").Text = "10.0.0.7";
         ((NumericUpDown)panel.ControlGet("udDestPortNo")).Value = 8000;
         panel.DoDataExchange(true);
-        Assert.Equal(new[] { "10.0.0.7", "8000" }, Stored(stored, "[node],ipaddress", "[node],portno"));
+        Assert.Equal(new[] { "10.0.0.7", "8000" }, Stored("[node],ipaddress", "[node],portno"));
 
         Type(panel, "udDestPortNo", "x");
         panel.DoDataExchange(true);
@@ -144,10 +142,10 @@ public class DriverPropertyTests
             form.Controls.Add(panel);
             form.Show();
             panel.bnDefault.PerformClick();
-            Assert.Equal(new[] { "4", "127.0.0.1", "1024" }, Stored(stored, "[node],model", "[node],ipaddress", "[node],portno"));
+            Assert.Equal(new[] { "4", "127.0.0.1", "1024" }, Stored("[node],model", "[node],ipaddress", "[node],portno"));
             Assert.Equal(0, ((ComboBox)panel.ControlGet("cmbSeries")).SelectedIndex);
             Assert.Equal(new[] { "127.0.0.1", "1024" }, Texts(panel, "ipControl", "udDestPortNo"));
-            Assert.Equal(new[] { "2000", "30" }, Stored(stored, "[lan],myport", "[lan],timeout"));
+            Assert.Equal(new[] { "2000", "30" }, Stored("[lan],myport", "[lan],timeout"));
         }
     }
 
