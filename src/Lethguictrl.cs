@@ -132,20 +132,20 @@ namespace ComSystem.Drivers.CYLALIO_LETH
                         // Both Text and Value are written so the displayed text and the numeric
                         // value agree before DDX_Text reads the control.
                         ud.Text = decMyPortOldVal.ToString();
-                        ud.Value = (decimal)decMyPortOldVal;
+                        ud.Value = decMyPortOldVal;
                     }
                 }
             }
             else
             {
                 ud.Text = decMyPortOldVal.ToString();
-                ud.Value = (decimal)decMyPortOldVal;
+                ud.Value = decMyPortOldVal;
             }
             //値をドライバに保存する
             DDX_Text(bSave, ud, String.Format("[lan],{0}", "myport"));
             // Remembers the value after each exchange, so the next invalid entry reverts to the
             // last loaded or saved value rather than to the initial one.
-            decMyPortOldVal = (decimal)ud.Value;
+            decMyPortOldVal = ud.Value;
         }
         /// <summary>タイムアウトの操作
         /// 
@@ -170,18 +170,18 @@ namespace ComSystem.Drivers.CYLALIO_LETH
                     if (val < 1 || val > 127)
                     {
                         ud.Text = decTimeoutOldVal.ToString();
-                        ud.Value = (decimal)decTimeoutOldVal;
+                        ud.Value = decTimeoutOldVal;
                     }
                 }
             }
             else
             {
                     ud.Text = decTimeoutOldVal.ToString();
-                    ud.Value = (decimal)decTimeoutOldVal;
+                    ud.Value = decTimeoutOldVal;
             }
             //値をドライバに保存する
             DDX_Text(bSave, ud, String.Format("[lan],{0}", "timeout"));
-            decTimeoutOldVal = (decimal)ud.Value;
+            decTimeoutOldVal = ud.Value;
         }
 
         /// <summary>リトライ回数の操作
@@ -205,18 +205,18 @@ namespace ComSystem.Drivers.CYLALIO_LETH
                     if (val < 0 || val > 255)
                     {
                         ud.Text = decRetryOldVal.ToString();
-                        ud.Value = (decimal)decRetryOldVal;
+                        ud.Value = decRetryOldVal;
                     }
                 }
             }
             else
             {
                 ud.Text = decRetryOldVal.ToString();
-                ud.Value = (decimal)decRetryOldVal;
+                ud.Value = decRetryOldVal;
             }
             //値をドライバに保存する
             DDX_Text(bSave, ud, String.Format("[lan],{0}", "retry"));
-            decRetryOldVal = (decimal)ud.Value;
+            decRetryOldVal = ud.Value;
         }
 
         /// <summary>送信待ち時間の操作
@@ -240,19 +240,19 @@ namespace ComSystem.Drivers.CYLALIO_LETH
                     if (val < 0 || val > 255)
                     {
                         ud.Text = decTxWaitOldVal.ToString();
-                        ud.Value = (decimal)decTxWaitOldVal;
+                        ud.Value = decTxWaitOldVal;
                     }
                 }
             }
             else
             {
                 ud.Text = decTxWaitOldVal.ToString();
-                ud.Value = (decimal)decTxWaitOldVal;
+                ud.Value = decTxWaitOldVal;
             }
 
             //値をドライバに保存する
             DDX_Text(bSave, ud, String.Format("[lan],{0}", "txwait"));
-            decTxWaitOldVal = (decimal)ud.Value;
+            decTxWaitOldVal = ud.Value;
         }
     }
     /// <summary>駆動装置　ネットワーク設定ウィンドウ
@@ -605,18 +605,18 @@ namespace ComSystem.Drivers.CYLALIO_LETH
                     if (val < 1 || val > 65535)
                     {
                         udDestPortNo.Text = decDestPortNoOldVal.ToString();
-                        udDestPortNo.Value = (decimal)decDestPortNoOldVal;
+                        udDestPortNo.Value = decDestPortNoOldVal;
                     }
                 }
             }
             else
             {
                 udDestPortNo.Text = decDestPortNoOldVal.ToString();
-                udDestPortNo.Value = (decimal)decDestPortNoOldVal;
+                udDestPortNo.Value = decDestPortNoOldVal;
             }
             //値をドライバに保存する
             DDX_Text(bSave, udDestPortNo, string.Format("[node],{0}", "portno"));
-            decDestPortNoOldVal = (decimal)udDestPortNo.Value;
+            decDestPortNoOldVal = udDestPortNo.Value;
         }
 
         /// <summary>IPアドレス行の設定を制限する
