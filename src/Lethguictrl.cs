@@ -631,7 +631,7 @@ namespace ComSystem.Drivers.CYLALIO_LETH
             // marked handled and does not reach the text.
             if (e.KeyChar < '0' || e.KeyChar > '9')
             {
-                if (e.KeyChar != '.' && e.KeyChar != 8)
+                if (e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                 }
